@@ -1,0 +1,8 @@
+public enum ActionType
+{
+  GameInputs,
+  MenuSelect,
+  MenuSecondary,
+  MenuPageLeft,
+  MenuPageRight
+}

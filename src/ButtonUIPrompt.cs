@@ -1,0 +1,7 @@
+public enum ButtonUIPrompt
+{
+  Never,
+  Always,
+  Selected,
+  Indicator
+}

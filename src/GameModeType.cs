@@ -1,0 +1,8 @@
+/// <summary>
+/// In the order of World.modes.
+/// </summary>
+public enum GameModeType
+{
+  Endless,
+  Scavenger
+}

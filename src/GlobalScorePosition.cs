@@ -1,0 +1,6 @@
+public enum GlobalScorePosition
+{
+  Initial,
+  Home,
+  Middle
+}

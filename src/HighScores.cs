@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class HighScores
+{
+  public HighScore[] scores = new HighScore[0];
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Music : MonoBehaviour
+{
+  public void Configure(bool restart)
+  {
+  }
+}

@@ -1,0 +1,6 @@
+public enum PurchaseResult
+{
+  Complete,
+  Coins,
+  Lives
+}

@@ -1,0 +1,5 @@
+public enum QualityLevel
+{
+  Low,
+  High
+}

@@ -1,0 +1,5 @@
+public enum ShopType
+{
+  OpeningTown,
+  Round
+}

@@ -1,0 +1,6 @@
+public enum SoundLevel
+{
+  Off,
+  Partial,
+  Full
+}

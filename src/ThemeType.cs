@@ -1,0 +1,5 @@
+public enum ThemeType
+{
+  Day,
+  Night
+}
