@@ -1,9 +1,14 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 public class ButtonUI : MonoBehaviour
 {
+  [Header("Components")]
+  public Button button = null;
+
   public void SetDisabled(bool disabled)
   {
+    button.interactable = !disabled;
   }
 
   public void SetToggled(bool toggled)
