@@ -1,5 +1,10 @@
 using System;
+using System.IO;
+using UnityEngine;
 
+/// <summary>
+/// The saved game: its World, kept as JSON in save.json in Application.persistentDataPath.
+/// </summary>
 public class SaveData
 {
   [Serializable]
@@ -13,6 +18,19 @@ public class SaveData
 
   public static SaveData Instance { get; } = new SaveData();
 
+  /// <summary>
+  /// Whether a saved game was read.
+  /// </summary>
   public bool valid = false;
   public World world = new World();
+
+  public SaveData()
+  {
+    string path = Path.Combine(Application.persistentDataPath, "save.json");
+    if (File.Exists(path))
+    {
+      world = JsonUtility.FromJson<World>(File.ReadAllText(path));
+      valid = true;
+    }
+  }
 }
