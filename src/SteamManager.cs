@@ -30,12 +30,11 @@ public class SteamManager : MonoBehaviour
   public static bool Initialized { get; private set; }
 
   /// <summary>
-  /// The small prompt held for the controller and action; null where none is held (large prompts
-  /// are not held).
+  /// The prompt held for the controller and action; null where none is held.
   /// </summary>
   public static Sprite GetPrompt(ControllerType controller, ActionType action, bool large)
   {
-    if (_instance == null || large || (int)controller >= _instance.controllers.Length)
+    if (_instance == null || (int)controller >= _instance.controllers.Length)
     {
       return null;
     }
