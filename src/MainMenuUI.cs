@@ -85,11 +85,4 @@ public class MainMenuUI : MonoBehaviour
       pages[_page].UpdateOrientation(vertical);
     }
   }
-
-  private void Start()
-  {
-    // Opened in Start, after every page has run its Awake.
-    _vertical = Screen.width < Screen.height;
-    ButtonPage(0);
-  }
 }

@@ -82,7 +82,7 @@ public class WidgetTests : SceneTest
     Screen.width = 600;
     Host.Frame();
     Screen.width = 1920;
-    Assert.Equal(new[] { "vertical False", "set 0 False" }, pages[0].log);
+    Assert.Empty(pages[0].log);
     Assert.Equal(new[] { "vertical False", "set 0 False", "nav -1", "submit", "secondary", "tertiary", "page -1 True", "page 1 True", "vertical True" }, pages[1].log);
   }
 
@@ -196,7 +196,7 @@ public class WidgetTests : SceneTest
     Assert.Equal("Magnet Pulls 0 1", string.Join(" ", card.title.text, card.description.text, card.coins.text, card.lives.text));
     Host.RunFrames(4, 0.05f);
     Assert.Equal(8f, shop.cards[2].transform.localEulerAngles.z);
-    shop.ButtonPurchase(2);
+    shop.SetEmpty(2);
     shop.SelectAndClear(false);
     Assert.Same(shop.cards[0].gameObject, EventSystem.current.currentSelectedGameObject);
     shop.SelectAndClear(true);
