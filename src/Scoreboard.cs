@@ -11,7 +11,7 @@ public static class Scoreboard
 {
   public const int PageSize = 10;
 
-  private const string DefaultUrl = "http://127.0.0.1:5080";
+  private const string DefaultUrl = "http://localhost:5080";
 
   /// <summary>
   /// A page of scores as the server sends it.

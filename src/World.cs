@@ -100,11 +100,15 @@ public class World : MonoBehaviour
     ConfigureWeather();
   }
 
+  /// <summary>
+  /// Shows the weather when it is on, except at low quality on a mobile platform.
+  /// </summary>
   public void ConfigureWeather()
   {
+    bool weather = _settings.Weather && !(Platform.IsMobilePlatform() && _settings.RenderQuality == QualityLevel.Low);
     foreach (Theme theme in themes)
     {
-      theme.SetWeather(_settings.Weather);
+      theme.SetWeather(weather);
     }
   }
 

@@ -1,5 +1,5 @@
+using System.Linq;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using TMPro;
@@ -58,7 +58,7 @@ public class MenuPagesTests : SceneTest
     WriteStats();
     ScoreUI ui = Host.Build<ScoreUI>(s => { s.rowPrefab = Host.Build<ScoreRowUI>().gameObject; s.rowCount = Scoreboard.PageSize; });
     ui.FillScoresLocal("endless");
-    ScoreRowUI[] rows = (ScoreRowUI[])typeof(ScoreUI).GetField("_scoreRows", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ui);
+    ScoreRowUI[] rows = Enumerable.Range(0, ui.rowRoot.childCount).Select(i => ui.rowRoot.GetChild(i).GetComponent<ScoreRowUI>()).ToArray();
     Assert.Equal(new[] { "1", "Nov 14, 2023", "900" }, new[] { rows[0].rank.text, rows[0].heading.text, rows[0].score.text });
     Assert.Equal(new[] { "4", "300", "--", "--" }, new[] { rows[3].rank.text, rows[3].score.text, rows[4].rank.text, rows[9].heading.text });
     Assert.Equal(FontStyles.Bold | FontStyles.SmallCaps, rows[2].score.fontStyle);

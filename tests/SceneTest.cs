@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -7,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// A fresh scene for each test: no objects, an event system, an empty data folder, a desktop
+/// A fresh scene for each test: no objects, an event system, an empty data folder, the invariant culture, a desktop
 /// without joysticks.
 /// </summary>
 public abstract class SceneTest : IDisposable
@@ -17,6 +18,7 @@ public abstract class SceneTest : IDisposable
   protected SceneTest()
   {
     Host.Reset();
+    CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
     Application.persistentDataPath = dataPath;
     Application.platform = RuntimePlatform.LinuxPlayer;
     Input.joysticks = new string[0];

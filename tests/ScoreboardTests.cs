@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Text.Json;
 using System.Threading;
 using Steamworks;
@@ -35,7 +34,7 @@ public class ScoreboardTests : SceneTest, IDisposable
     File.WriteAllText(file, JsonSerializer.Serialize(rows));
     int port = FreePort();
     _server.Start(port, file);
-    Environment.SetEnvironmentVariable("SCOREBOARD_URL", "http://127.0.0.1:" + port);
+    Environment.SetEnvironmentVariable("SCOREBOARD_URL", "http://localhost:" + port);
 
     GameObject row = Host.Build<ScoreRowUI>().gameObject;
     _scores = Host.Build<ScoreUI>(s =>
@@ -82,7 +81,7 @@ public class ScoreboardTests : SceneTest, IDisposable
   }
 
   private ScoreRowUI[] Rows =>
-    (ScoreRowUI[])typeof(ScoreUI).GetField("_scoreRows", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_scores);
+    Enumerable.Range(0, _scores.rowRoot.childCount).Select(i => _scores.rowRoot.GetChild(i).GetComponent<ScoreRowUI>()).ToArray();
 
   private string Column(Func<ScoreRowUI, TextMeshProUGUI> text) => string.Join(" ", Rows.Select(r => text(r).text));
 
@@ -148,7 +147,7 @@ public class ScoreboardTests : SceneTest, IDisposable
   public void WithNoServerTheSpinnerGivesWayToTheFailedMessage()
   {
     SignIn(null);
-    Environment.SetEnvironmentVariable("SCOREBOARD_URL", "http://127.0.0.1:" + FreePort());
+    Environment.SetEnvironmentVariable("SCOREBOARD_URL", "http://localhost:" + FreePort());
     _scores.FillScoresGlobal("Endless", GlobalScorePosition.Home, 0);
     Assert.True(_scores.loadingSpinner.activeSelf);
     Wait();

@@ -68,6 +68,11 @@ public class WorldTests : SceneTest
     page.MenuQuality();
     Assert.True(day.highQuality[0].activeSelf);
     Assert.True(day.weather.activeSelf);
+    Application.platform = RuntimePlatform.Android;
+    page.quality.value = 0;
+    page.MenuQuality();
+    Assert.False(day.weather.activeSelf);
+    Application.platform = RuntimePlatform.LinuxPlayer;
     page.weather.isOn = false;
     page.ToggleWeather();
     Assert.False(day.weather.activeSelf);

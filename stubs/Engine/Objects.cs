@@ -256,6 +256,9 @@ namespace UnityEngine
       set => localEulerAngles = value.eulerAngles;
     }
 
+    public int childCount => children.Count;
+    public Transform GetChild(int index) => children[index];
+
     public void SetParent(Transform parent)
     {
       bool was = gameObject.activeInHierarchy;

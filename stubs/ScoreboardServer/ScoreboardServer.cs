@@ -19,7 +19,7 @@ public class ScoreboardServer
   public void Start(int port, string file)
   {
     _entries = JsonSerializer.Deserialize<Entry[]>(File.ReadAllText(file), json);
-    _listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", port));
+    _listener.Prefixes.Add(string.Format("http://localhost:{0}/", port));
     _listener.Start();
     Task.Run(Serve);
   }
