@@ -102,7 +102,7 @@ namespace UnityEngine
 
     private static bool Fillable(Type type)
     {
-      return type != typeof(string) && !type.IsAbstract && (type.IsValueType || typeof(Object).IsAssignableFrom(type) || type.IsSerializable);
+      return type != typeof(string) && !type.IsAbstract && (type.IsValueType || typeof(Object).IsAssignableFrom(type) || type.IsDefined(typeof(SerializableAttribute), false));
     }
 
     private static object Make(Type type, Component owner, string name, int depth)
