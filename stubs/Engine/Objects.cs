@@ -33,8 +33,6 @@ namespace UnityEngine
       }
       return (T)(Object)copy;
     }
-
-    public override string ToString() => name;
   }
 
   public class GameObject : Object

@@ -52,8 +52,6 @@ namespace UnityEngine.Networking
     }
 
     public Result result { get; private set; }
-    public string error { get; private set; }
-    public long responseCode { get; private set; }
     public DownloadHandler downloadHandler { get; } = new DownloadHandler();
 
     public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri);
@@ -68,15 +66,12 @@ namespace UnityEngine.Networking
       try
       {
         using HttpResponseMessage response = await client.GetAsync(_url);
-        responseCode = (long)response.StatusCode;
         downloadHandler.text = await response.Content.ReadAsStringAsync();
         result = response.IsSuccessStatusCode ? Result.Success : Result.ProtocolError;
-        error = response.IsSuccessStatusCode ? null : response.ReasonPhrase;
       }
-      catch (HttpRequestException e)
+      catch (HttpRequestException)
       {
         result = Result.ConnectionError;
-        error = e.Message;
       }
     }
 

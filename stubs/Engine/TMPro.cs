@@ -13,7 +13,6 @@ namespace TMPro
   {
     Normal = 0,
     Bold = 1,
-    Italic = 2,
     SmallCaps = 32
   }
 

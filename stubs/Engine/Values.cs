@@ -24,7 +24,6 @@ namespace UnityEngine
     public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
     public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
     public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-    public override string ToString() => string.Format("({0:F2}, {1:F2})", x, y);
   }
 
   public struct Vector3
@@ -44,7 +43,6 @@ namespace UnityEngine
     public static Vector3 one => new Vector3(1f, 1f, 1f);
     public static Vector3 operator *(Vector3 v, float f) => new Vector3(v.x * f, v.y * f, v.z * f);
     public static Vector3 operator *(float f, Vector3 v) => v * f;
-    public override string ToString() => string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z);
   }
 
   /// <summary>Holds the Euler angles it was made from; the scripts only set rotations.</summary>
@@ -115,7 +113,6 @@ namespace UnityEngine
   /// <summary>Plays nothing aloud: counts what played.</summary>
   public class AudioSource : MonoBehaviour
   {
-    public AudioClip clip;
     public bool isPlaying;
     public int played;
 
