@@ -21,15 +21,6 @@ public class WidgetTests : SceneTest
     public override bool UpdateOrientation(bool vertical) { log.Add($"vertical {vertical}"); return true; }
   }
 
-  /// <summary>
-  /// On the row prefab: keeps the rows made from it.
-  /// </summary>
-  private class Row : MonoBehaviour
-  {
-    public static List<TextMeshProUGUI> made = new List<TextMeshProUGUI>();
-    private void Awake() => made.Add(GetComponent<TextMeshProUGUI>());
-  }
-
   private static readonly Vector2 Up = new Vector2(0f, 1f), Down = new Vector2(0f, -1f);
   private static readonly Color Reached = new Color(0f, 0f, 0f);
 
@@ -47,7 +38,7 @@ public class WidgetTests : SceneTest
       p.achievements = Host.Build<AchievementUI>(a =>
       {
         a.world = world;
-        a.rowPrefab = Host.Build<TextMeshProUGUI>(t => t.gameObject.AddComponent<Row>());
+        a.rowPrefab = Host.Build<TextMeshProUGUI>();
         a.rowHeight = 10f;
         a.viewHeight = 20f;
         a.rowReached = Reached;
@@ -132,18 +123,15 @@ public class WidgetTests : SceneTest
     Assert.False(page.scores.scrollUp[0].button.interactable);
   }
 
-  /// <summary>
-  /// Reads stats.json through Stats, so it passes once Stats is merged.
-  /// </summary>
   [Fact]
   public void AchievementsSumTheModesAndTheModeChoiceRefillsTheTab()
   {
     Directory.CreateDirectory(dataPath);
     File.WriteAllText(Path.Combine(dataPath, "stats.json"), "{\"modes\":[{\"name\":\"endless\",\"stats\":{\"games\":3,\"nuts\":60},\"scores\":[]},{\"name\":\"scavenger\",\"stats\":{\"games\":4,\"nuts\":30},\"scores\":[]}]}");
     ProgressUI page = Progress();
-    Row.made.Clear();
     page.ButtonAchievements();
-    List<TextMeshProUGUI> rows = Row.made;
+    RectTransform contents = page.achievements.contents;
+    TextMeshProUGUI[] rows = { contents.GetChild(0).GetComponent<TextMeshProUGUI>(), contents.GetChild(1).GetComponent<TextMeshProUGUI>() };
     Assert.Equal("Games\n5/5", rows[0].text);
     Assert.Equal(Reached, rows[0].color);
     Assert.Equal("Nuts\n90/100", rows[1].text);
