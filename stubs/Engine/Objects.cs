@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -37,7 +36,7 @@ namespace UnityEngine
 
   public class GameObject : Object
   {
-    internal readonly List<Component> components = new List<Component>();
+    internal List<Component> components = new List<Component>();
     private bool _active = true;
 
     public GameObject(string name = "GameObject")
@@ -90,7 +89,7 @@ namespace UnityEngine
     {
       GameObject copy = (GameObject)MemberwiseClone();
       map[this] = copy;
-      typeof(GameObject).GetField(nameof(components), BindingFlags.Instance | BindingFlags.NonPublic).SetValue(copy, new List<Component>());
+      copy.components = new List<Component>();
       foreach (Component component in components)
       {
         Component clone = (Component)component.MemberwiseCloneComponent();
