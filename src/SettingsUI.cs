@@ -336,7 +336,7 @@ public class SettingsUI : PageUI
 			{
 				// On mobile the right panel goes one extra row lower than the left panel, because
 				// the name takes more than one line there.
-				mo.y += rowHeight;
+				mo.y -= rowHeight;
 			}
 
 			settingsRight.anchoredPosition = rightPositions[ 1 ] + mo;

@@ -78,6 +78,17 @@ public class SettingsTests : SceneTest
   }
 
   [Fact]
+  public void PortraitOnMobilePutsTheRightPanelOneRowBelowTheLeft()
+  {
+    Application.platform = RuntimePlatform.Android;
+    SettingsUI ui = Page();
+    ui.rowHeight = 40;
+    ui.mobileOffset = 10;
+    ui.UpdateOrientation(true);
+    Assert.Equal((10f, -30f), (ui.settingsLeft.anchoredPosition.y, ui.settingsRight.anchoredPosition.y));
+  }
+
+  [Fact]
   public void SharingOffOpensTheResetModal()
   {
     SettingsUI ui = Page();
