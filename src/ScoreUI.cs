@@ -343,9 +343,9 @@ public class ScoreUI : MonoBehaviour, IScoreboardHandler
 	/// </summary>
 	public void ScoreboardPostFail()
 	{
-		// The failure is remembered so the next FillScoresGlobal shows the failed message. That
-		// call clears the flag.
-		_initialFailure = true;
+		// A failure that the open board doesn't show at once is remembered so the next
+		// FillScoresGlobal shows the failed message. That call clears the flag.
+		_initialFailure = !loadingSpinner.activeInHierarchy;
 		_coroutine = null;
 
 		// An active spinner means the board is open and waiting for this result. Otherwise the
