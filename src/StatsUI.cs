@@ -26,15 +26,14 @@ public class StatsUI : MonoBehaviour
     {
         GameStats game_stats = _stats.StatsForMode(mode);
 
-        // Despite the names, "seconds" holds whole minutes and "leftover" holds the remaining
-        // seconds. For example, longest = 125 gives 02:05. This assumes longest is a count of
-        // seconds.
-        int seconds = (int)(game_stats.longest / 60.0);
-        int leftover = game_stats.longest - (60 * seconds);
+        // Splits longest, a count of seconds, into whole minutes and the remaining seconds. For
+        // example, longest = 125 gives 02:05.
+        int minutes = (int)(game_stats.longest / 60.0);
+        int seconds = game_stats.longest - (60 * minutes);
 
         // Top block shows games and longest time. Bottom block shows nuts, hits and bounces, with
         // thousands separators.
-        statsText[0].text = string.Format("{0}\n{1}", game_stats.games.ToString("N0"), string.Format("{0:D2}:{1:D2}", seconds, leftover));
+        statsText[0].text = string.Format("{0}\n{1}", game_stats.games.ToString("N0"), string.Format("{0:D2}:{1:D2}", minutes, seconds));
         statsText[1].text = string.Format("{0}\n{1}\n{2}", game_stats.nuts.ToString("N0"), game_stats.hits.ToString("N0"), game_stats.bounces.ToString("N0"));
     }
 
