@@ -49,10 +49,7 @@ public class RoundOverUI : MonoBehaviour
           // Rows are hidden first and then revealed one at a time by AnimateRows.
           row.gameObject.SetActive(false);
         }
-        if (animated)
-        {
-          StartCoroutine(AnimateRows());
-        }
+        StartCoroutine(AnimateRows());
       }
       else
       {
