@@ -280,7 +280,7 @@ public class ShopUI : MonoBehaviour
         // A zero cost shows FREE! in place of a price.
         if (coins == 0)
         {
-            rerollText.text = string.Format("Reroll\n<size=43>FREE!</size>");
+            rerollText.text = "Reroll\n<size=43>FREE!</size>";
         }
         else
         {
