@@ -105,10 +105,9 @@ public class PlayUI : PageUI
     }
     resume.gameObject.SetActive(true);
     SaveData data = SaveData.Instance;
-    int mode_index = (int)data.world.mode;
     // The saved mode enum value is used directly as an index into world.modes, so the enum order
     // must match the array order.
-    GameMode mode = world.modes[mode_index];
+    GameMode mode = world.modes[(int)data.world.mode];
     this.mode.text = mode.label;
     // Index 1 of previews is the highlighted image, the same one a tile shows when selected.
     cover.sprite = mode.previews[1];
